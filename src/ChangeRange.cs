@@ -210,7 +210,7 @@ public class ChangeRange : Vcl.VclComponent
 		Ixvotix.SignalLab.Native.TSLChangeRange._LoagVCLLibrary_();
 
 		if( Opened == false )
-			OpenVcl( "TSLChangeRange", FormInitSection, ( m_FromDesignMode == false ) && ( m_InUpdate != 0 ));
+			OpenVcl( "TSLChangeRange", FormInitSection, !(( m_FromDesignMode == false ) && ( m_InUpdate != 0 )));
 
 		__m_VCL_InputPin = new OpenWire.Proxy.SinkPin(this, "InputPin");
 		OpenWire.Proxy.Pin.OWPinRegister(InputPin);

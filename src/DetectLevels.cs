@@ -4,9 +4,7 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Vcl.Types.Exts;
 using Vcl;
-using Vcl.Types;
 using Vcl.Collections;
 using OpenWire.Proxy;
 

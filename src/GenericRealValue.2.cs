@@ -5,9 +5,7 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Vcl.Types.Exts;
 using Vcl;
-using Vcl.Types;
 using Vcl.Collections;
 using OpenWire.Proxy;
 
@@ -49,7 +47,7 @@ namespace Ixvotix.SignalLab
         }
 
         /// <summary>
-        /// Write-only. With no handle, the value goes to temporary storage and is applied in
+        /// With no handle, the value goes to temporary storage and is applied in
         /// VCL_PopulateFromStorage. With a handle, it is written natively as an int.
         /// </summary>
         [Browsable( true ), Description( @"Type of thread buffer synchronization." )]
@@ -58,6 +56,15 @@ namespace Ixvotix.SignalLab
         [DefaultValue((Ixvotix.SignalLab.SynchronizeType)(0))]
         public Ixvotix.SignalLab.SynchronizeType SynchronizeType
         { 
+            get
+            { 
+                if( __VCL_TMP_Storage__ != null )
+                     return __VCL_TMP_Storage__.SynchronizeType.Get();
+                else if( Get_Own_Handle() != 0)
+                    return (Ixvotix.SignalLab.SynchronizeType)Vcl.Native.Access.VCL_GetIntegerProperty( Get_VCL_Handle(), "SynchronizeType" );
+                else
+                    return 0;
+            }
             set	
             { 
                 // Storage is created only when there is no handle. While it exists, writes keep

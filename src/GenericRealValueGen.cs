@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Security;
 using Ixvotix.SignalLab.Native;
+using SLGenericRealValueGen = Ixvotix.SignalLab.Native.SLGenericRealValueGen;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Drawing;

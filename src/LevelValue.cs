@@ -129,6 +129,20 @@ public partial class LevelValue : Vcl.VclCollectionItem
 	[System.ComponentModel.Editor( typeof( Ixvotix.Design.SignalLabAdditional.LocalPropertyEditor ), typeof( System.Drawing.Design.UITypeEditor ))]
 	public Ixvotix.SignalLab.LevelDetectMode Mode
 	{
+		get
+		{
+			Ixvotix.SignalLab.LevelDetectMode RetValue;
+			if( Object.ReferenceEquals( __VCL_TMP_Storage__, null ) == false )
+				RetValue = __VCL_TMP_Storage__.Mode.Get();
+
+			else if( Get_Own_Handle() != 0 )
+				RetValue = (Ixvotix.SignalLab.LevelDetectMode)Vcl.Native.Access.VCL_GetIntegerProperty(  Get_VCL_Handle(), "Mode" );
+
+			else
+				RetValue = default( Ixvotix.SignalLab.LevelDetectMode );
+
+			return RetValue;
+		}
 		set
 		{
 			if( Get_Own_Handle() == 0 && Object.ReferenceEquals( __VCL_TMP_Storage__, null ))

@@ -1,7 +1,5 @@
 using System;
-using Vcl.Types.Exts;
 using Vcl;
-using Vcl.Types;
 using Vcl.Collections;
 using OpenWire.Proxy;
 

@@ -35,6 +35,7 @@ namespace Ixvotix.SignalLab.Native.SLGenericRealValue
 
         public void RemoveReff( Int32 aHandle, String aEventName, Ixvotix.SignalLab.ProcessRealValueNotify aDelegate )
         {
+            mCallBack = aDelegate;
             // Native registration is cleared only once no handlers remain.
             if( aDelegate == null )
                 base.ClearReff( aHandle, aEventName );

@@ -33,6 +33,7 @@ namespace Ixvotix.SignalLab.Native.SLGenericRealValueGen
 
         public void RemoveReff( Int32 aHandle, String aEventName, RealValueGenEvent aDelegate )
         {
+            mCallBack = aDelegate;
             // The native registration is cleared only when the combined delegate has become null.
             if( aDelegate == null )
                 base.ClearReff( aHandle, aEventName );

@@ -1,0 +1,14 @@
+using System;
+
+namespace Ixvotix.SignalLab.Native.SLGenericRealValue
+{
+    /// <summary>
+    /// Native code fires ProcessData through Delegate once this is registered with the event.
+    /// </summary>
+    public abstract class _ProcessRealValueNotifyBase_ : Vcl.Native.EventDispatcher
+    {
+        public _ProcessRealValueNotifyBase_(Object aOwner) : base( aOwner ) { }
+
+        public abstract void Delegate(Int32 P1, double  P2, ref double  P3, ref bool P4 );
+    }
+}
