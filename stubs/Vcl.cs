@@ -125,7 +125,7 @@ namespace Vcl
         /// <summary>Makes the native object that OpenVcl put off and applies what was held.</summary>
         public void EndInit()
         {
-            if( fHandle == 0 && fClassName != null && !m_IsDisposed )
+            if( fHandle == 0 && fClassName != null )
             {
                 fHandle = Access.VCL_Create( fClassName, this );
                 VCL_PopulateFromStorage();

@@ -22,7 +22,7 @@ namespace Ixvotix.SignalLab.Native
             if( AData is RangedReal )
             {
                 var LIn = (RangedReal)AData;
-                LValue = LMin + ( LIn.Value - LIn.Min ) * ( LMax - LMin ) / ( LIn.Max - LIn.Min );
+                LValue = LMin + ( LValue - LIn.Min ) * ( LMax - LMin ) / ( LIn.Max - LIn.Min );
             }
             Send( "OutputPin", new RangedReal( LValue, LMin, LMax ) );
         }
