@@ -11,7 +11,10 @@ namespace Ixvotix.SignalLab.Tests
             var gen = new GenericRealValueGen();
             var filter = new GenericRealValue();
             int calls = 0;
+            RealValueGenEvent stop = ( s, e ) => e.Finished = true;
             gen.Generate += ( s, e ) => { e.OutValue = ++calls; e.Finished = calls == 3; };
+            gen.Generate += stop;
+            gen.Generate -= stop;
             filter.ProcessData += ( s, e ) => e.OutValue = 2 * e.InValue;
             gen.OutputPin.Connect( filter.InputPin );
             var received = Wire.Sink( filter.OutputPin );
