@@ -207,7 +207,7 @@ public class ChangeRange : Vcl.VclComponent
 
 	protected void _VCL_InitializeDefaults( bool FormInitSection, bool Opened )
 	{
-		Ixvotix.SignalLab.Native.TSLChangeRange._LoagVCLLibrary_();
+		Ixvotix.SignalLab.Native.TSLChangeRange._LoadVCLLibrary_();
 
 		if( Opened == false )
 			OpenVcl( "TSLChangeRange", FormInitSection, !(( m_FromDesignMode == false ) && ( m_InUpdate != 0 )));

@@ -119,7 +119,7 @@ namespace Ixvotix.SignalLab
         /// </summary>
         protected void _VCL_InitializeDefaults( [MarshalAs(UnmanagedType.U1)] bool FormInitSection, [MarshalAs(UnmanagedType.U1)] bool Opened )
         {
-            Native.TSLDetectLevels._LoagVCLLibrary_( );
+            Native.TSLDetectLevels._LoadVCLLibrary_( );
 
             if( !Opened )
                     OpenVcl( "TSLDetectLevels", FormInitSection, !( !m_FromDesignMode && ( m_InUpdate != 0 ) ) );

@@ -252,7 +252,7 @@ namespace Ixvotix.SignalLab
         protected void _VCL_InitializeDefaults( [MarshalAs(UnmanagedType.U1)] bool FormInitSection, [MarshalAs(UnmanagedType.U1)] bool Opened )
         {
             // The native library has to be loaded before OpenVcl or any native property access.
-            Native.TSLGenericRealValue._LoagVCLLibrary_( );
+            Native.TSLGenericRealValue._LoadVCLLibrary_( );
 
             if( !Opened )
                     OpenVcl( "TSLGenericRealValue", FormInitSection, !( !m_FromDesignMode && ( m_InUpdate != 0 ) ) );

@@ -103,7 +103,7 @@ _VCL_InitializeDefaults(false , false);
 
                 protected void _VCL_InitializeDefaults (bool FormInitSection,bool  Opened )
                 {
-TSLGenericRealValueGen ._LoagVCLLibrary_();
+TSLGenericRealValueGen ._LoadVCLLibrary_();
                                     if(!Opened)
                     {
                             

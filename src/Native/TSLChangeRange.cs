@@ -9,7 +9,7 @@ namespace Ixvotix.SignalLab.Native
     /// </summary>
     public class TSLChangeRange : Vcl.Native.NativeObject
     {
-        public static void _LoagVCLLibrary_()
+        public static void _LoadVCLLibrary_()
         {
             Vcl.Native.Access.VCL_RegisterClass( "TSLChangeRange", () => new TSLChangeRange() );
         }

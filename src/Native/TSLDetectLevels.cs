@@ -8,7 +8,7 @@ namespace Ixvotix.SignalLab.Native
     /// </summary>
     public class TSLDetectLevels : Vcl.Native.NativeObject
     {
-        public static void _LoagVCLLibrary_()
+        public static void _LoadVCLLibrary_()
         {
             Vcl.Native.Access.VCL_RegisterClass( "TSLDetectLevels", () => new TSLDetectLevels() );
         }

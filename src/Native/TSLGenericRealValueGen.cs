@@ -11,7 +11,7 @@ namespace Ixvotix.SignalLab.Native
     {
         bool FFinished;
 
-        public static void _LoagVCLLibrary_()
+        public static void _LoadVCLLibrary_()
         {
             Vcl.Native.Access.VCL_RegisterClass( "TSLGenericRealValueGen", () => new TSLGenericRealValueGen() );
         }
