@@ -219,7 +219,7 @@ public class ChangeRange : Vcl.VclComponent
 		base._VCL_InitializeDefaults( FormInitSection, true );
 	}
 
-	public ChangeRange( System.ComponentModel.IComponent root, bool FormInitSection, bool __unnamed002 ) : base( root, FormInitSection, false )
+	public ChangeRange( System.ComponentModel.IComponent root, bool FormInitSection, bool Unused ) : base( root, FormInitSection, false )
 	{
 		bool bSuccess = false;
 		try
@@ -307,7 +307,7 @@ public class ChangeRange : Vcl.VclComponent
 		}
 	}
 
-	public ChangeRange( int f ) : base( 100 )
+	public ChangeRange( int Unused ) : base( 100 )
 	{
 		bool bSuccess = false;
 		try

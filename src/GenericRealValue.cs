@@ -268,12 +268,12 @@ namespace Ixvotix.SignalLab
         }
         
         /// <summary>
-        /// VCL_Dirty turns true only after initialization completes, so a throw disposes the
+        /// bSuccess turns true only after initialization completes, so a throw disposes the
         /// half-built component in finally. Opened is passed as true here.
         /// </summary>
-        public  GenericRealValue(IComponent root, [MarshalAs(UnmanagedType.U1)] bool  FormInitSection, [MarshalAs(UnmanagedType.U1)] bool __unnamed002) : base( root, FormInitSection, false )
+        public  GenericRealValue(IComponent root, [MarshalAs(UnmanagedType.U1)] bool  FormInitSection, [MarshalAs(UnmanagedType.U1)] bool Unused) : base( root, FormInitSection, false )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
         		// Raised so OpenVcl and MakeVCLInstance see an update in progress during
@@ -281,28 +281,28 @@ namespace Ixvotix.SignalLab
         		m_InUpdate ++;
         		_VCL_InitializeDefaults( root != null, true );
         		m_InUpdate --;
-                VCL_Dirty = true;
+                bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }
 
         public  GenericRealValue(IComponent root, [MarshalAs(UnmanagedType.U1)] bool  FormInitSection) : base( root, FormInitSection, false )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
         		m_InUpdate ++;
         		_VCL_InitializeDefaults( root != null, false );
         		m_InUpdate --;
-                VCL_Dirty = true;
+                bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }
@@ -313,49 +313,49 @@ namespace Ixvotix.SignalLab
         /// </summary>
         public  GenericRealValue([MarshalAs(UnmanagedType.U1)] bool  FormInitSection) : base( FormInitSection )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
         		_VCL_InitializeDefaults( FormInitSection, false );
-                VCL_Dirty = true;
+                bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }
 
         public  GenericRealValue(IContainer  container) : base( container )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
         		m_InUpdate ++;
         		_VCL_InitializeDefaults( container != null, false );
         		m_InUpdate --;
-                VCL_Dirty = true;
+                bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }
 
         public  GenericRealValue(IComponent root) : base( root )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
         		m_InUpdate ++;
         		_VCL_InitializeDefaults( root != null, false );
         		m_InUpdate --;
-                VCL_Dirty = true;
+                bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }
@@ -363,32 +363,32 @@ namespace Ixvotix.SignalLab
         /// <summary>
         /// Opened is passed as true, so OpenVcl is not called from this constructor.
         /// </summary>
-        public  GenericRealValue(int f) : base( 100 )
+        public  GenericRealValue(int Unused) : base( 100 )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
             _VCL_InitializeDefaults( false, true );
-        		VCL_Dirty = true;
+        		bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }
 
         public  GenericRealValue() : base( 100 )
         {
-        	bool VCL_Dirty = false;
+        	bool bSuccess = false;
         	try
         	{
             _VCL_InitializeDefaults( false, false );
-        		VCL_Dirty = true;
+        		bSuccess = true;
         	}
         	finally
         	{
-        		if(  !VCL_Dirty )
+        		if(  !bSuccess )
         		    base.Dispose( true );
         	}
         }

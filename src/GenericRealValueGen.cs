@@ -120,105 +120,105 @@ __m_VCL_OutputPin  =  new  OpenWire.Proxy.SourcePin (this, "OutputPin");
 
 public  GenericRealValueGen(IComponent root,bool FormInitSection,bool Unused):base ( root , FormInitSection , false) 
 {
-bool  f2 = false ; 
+bool  bSuccess = false ; 
 try
 {
  m_InUpdate = m_InUpdate + 1;
 	// The counter is raised before initialization so the base sees an update in progress; it is
 	// lowered only on success, and on failure the finally block disposes the half-built component
 	// instead.
-	_VCL_InitializeDefaults (( root  != null) ,true )    		;m_InUpdate = m_InUpdate - 1;f2 = true;
+	_VCL_InitializeDefaults (( root  != null) ,true )    		;m_InUpdate = m_InUpdate - 1;bSuccess = true;
 }
 finally 
 {
-if (!f2) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
 
 public  GenericRealValueGen(IComponent root,bool FormInitSection):base ( root , FormInitSection , false) 
 {
-bool  f2 = false ; 
+bool  bSuccess = false ; 
 try
 {
  m_InUpdate = m_InUpdate + 1;
-	_VCL_InitializeDefaults (( root  != null) ,false )    		;m_InUpdate = m_InUpdate - 1;f2 = true;
+	_VCL_InitializeDefaults (( root  != null) ,false )    		;m_InUpdate = m_InUpdate - 1;bSuccess = true;
 }
 finally 
 {
-if (!f2) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
 
 public  GenericRealValueGen(bool FormInitSection):base ( FormInitSection) 
 {
-bool  f2 = false ; 
+bool  bSuccess = false ; 
 try
 {
-_VCL_InitializeDefaults (FormInitSection,false )    		;f2 = true;
+_VCL_InitializeDefaults (FormInitSection,false )    		;bSuccess = true;
 }
 finally 
 {
-if (!f2) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
 
 public  GenericRealValueGen(IContainer container):base ( container) 
 {
-bool  f2 = false ; 
+bool  bSuccess = false ; 
 try
 {
  m_InUpdate = m_InUpdate + 1;
-	_VCL_InitializeDefaults (( container  != null) ,false )    		;m_InUpdate = m_InUpdate - 1;f2 = true;
+	_VCL_InitializeDefaults (( container  != null) ,false )    		;m_InUpdate = m_InUpdate - 1;bSuccess = true;
 }
 finally 
 {
-if (!f2) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
 
 public  GenericRealValueGen(IComponent root):base ( root) 
 {
-bool  f2 = false ; 
+bool  bSuccess = false ; 
 try
 {
  m_InUpdate = m_InUpdate + 1;
-	_VCL_InitializeDefaults (( root  != null) ,false )    		;m_InUpdate = m_InUpdate - 1;f2 = true;
+	_VCL_InitializeDefaults (( root  != null) ,false )    		;m_InUpdate = m_InUpdate - 1;bSuccess = true;
 }
 finally 
 {
-if (!f2) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
 
 public  GenericRealValueGen(int Unused):base (100) 
 {
-bool  f2 = false ; 
+bool  bSuccess = false ; 
 try
 {
-_VCL_InitializeDefaults (false,true )    		;f2 = true;
+_VCL_InitializeDefaults (false,true )    		;bSuccess = true;
 }
 finally 
 {
-if (!f2) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
 
 public  GenericRealValueGen():base (100) 
 {
-bool  f1 = false ; 
+bool  bSuccess = false ; 
 try
 {
-_VCL_InitializeDefaults (false,false )    		;f1 = true;
+_VCL_InitializeDefaults (false,false )    		;bSuccess = true;
 }
 finally 
 {
-if (!f1) 
+if (!bSuccess) 
 base.Dispose (true);
 }
 }
@@ -236,10 +236,10 @@ __m_VCL_OnGenerateDispatch.ClearReff(Get_Own_Handle (), "OnGenerate" );
 
 
 // The pin is disposed only if it implements IDisposable; a null pin skips this step.
-IDisposable  f1 = __m_VCL_OutputPin as IDisposable;
-if ( f1  !=null ) 
+IDisposable  disp = __m_VCL_OutputPin as IDisposable;
+if ( disp  !=null ) 
 {
-f1.Dispose ();
+disp.Dispose ();
 }
 }
 protected override void Dispose (bool disposing)
