@@ -9,6 +9,6 @@ namespace Ixvotix.SignalLab.Native.SLGenericRealValue
     {
         public _ProcessRealValueNotifyBase_(Object aOwner) : base( aOwner ) { }
 
-        public abstract void Delegate(Int32 P1, double  P2, ref double  P3, ref bool P4 );
+        public abstract void Delegate(Int32 aHandle, double  aInValue, ref double  aOutValue, ref bool aSendOutputData );
     }
 }

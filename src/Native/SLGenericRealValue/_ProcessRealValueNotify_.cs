@@ -10,17 +10,18 @@ namespace Ixvotix.SignalLab.Native.SLGenericRealValue
         public _ProcessRealValueNotify_(Object aOwner) : base( aOwner ) { }
         
         /// <summary>
-        /// Entry point for native code. P1 is not passed to the handler. P2 is the input. P3 and P4
-        /// are in/out and are overwritten with OutValue and SendOutputData.
+        /// Entry point for native code. aHandle is not passed to the handler. aOutValue and
+        /// aSendOutputData are in/out and are overwritten with the handler's OutValue and
+        /// SendOutputData.
         /// </summary>
-        public override void Delegate(Int32 P1, double  P2, ref double  P3, ref bool P4 )
+        public override void Delegate(Int32 aHandle, double  aInValue, ref double  aOutValue, ref bool aSendOutputData )
         {
-            var VClEvent = new Ixvotix.SignalLab.ProcessRealValueNotifyArgs(P2, P3, P4 ) ;
+            var VClEvent = new Ixvotix.SignalLab.ProcessRealValueNotifyArgs(aInValue, aOutValue, aSendOutputData ) ;
             // mCallBack must be set by AddReff before native code fires this. It is not
             // null-checked here.
             mCallBack(mOwner, VClEvent );
-            P3 = VClEvent.OutValue;
-            P4 = VClEvent.SendOutputData;
+            aOutValue = VClEvent.OutValue;
+            aSendOutputData = VClEvent.SendOutputData;
         }
         
         /// <summary>

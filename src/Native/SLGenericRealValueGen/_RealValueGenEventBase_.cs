@@ -9,6 +9,6 @@ namespace Ixvotix.SignalLab.Native.SLGenericRealValueGen
     {
         public _RealValueGenEventBase_(Object aOwner) : base( aOwner ) { }
 
-        public abstract void Delegate(Int32 P1, ref double  P2, ref bool P3, ref bool P4 );
+        public abstract void Delegate(Int32 aHandle, ref double  aOutValue, ref bool aPopulated, ref bool aFinished );
     }
 }

@@ -10,16 +10,16 @@ namespace Ixvotix.SignalLab.Native.SLGenericRealValueGen
         public _RealValueGenEvent_(Object aOwner) : base( aOwner ) { }
         
         /// <summary>
-        /// P1 is not passed to the handler. P2, P3 and P4 are in/out and are overwritten with
-        /// OutValue, Populated and Finished once the handler has run.
+        /// aHandle is not passed to the handler. aOutValue, aPopulated and aFinished are in/out
+        /// and are overwritten with the handler's values once it has run.
         /// </summary>
-        public override void Delegate(Int32 P1, ref double  P2, ref bool P3, ref bool P4 )
+        public override void Delegate(Int32 aHandle, ref double  aOutValue, ref bool aPopulated, ref bool aFinished )
         {
-            var VClEvent = new Ixvotix.SignalLab.RealValueGenEventArgs(P2, P3, P4 ) ;
+            var VClEvent = new Ixvotix.SignalLab.RealValueGenEventArgs(aOutValue, aPopulated, aFinished ) ;
             mCallBack(mOwner, VClEvent );
-            P2 = VClEvent.OutValue;
-            P3 = VClEvent.Populated;
-            P4 = VClEvent.Finished;
+            aOutValue = VClEvent.OutValue;
+            aPopulated = VClEvent.Populated;
+            aFinished = VClEvent.Finished;
         }
         
         /// <summary>
