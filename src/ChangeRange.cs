@@ -12,8 +12,7 @@ public class ChangeRange : Vcl.VclComponent
 {
 	public override bool Get_Has_Storage()
 	{
-		bool RetValue = Object.ReferenceEquals( __VCL_TMP_Storage__, null ) == false;
-		return RetValue;
+		return Object.ReferenceEquals( __VCL_TMP_Storage__, null ) == false;
 	}
 
 	public override void VCL_PopulateStorage( bool InvalidateHandle )

@@ -53,7 +53,7 @@ namespace Ixvotix.SignalLab
         [Browsable( true ), Description( @"Type of thread buffer synchronization." )]
         [DesignerSerializationVisibility( DesignerSerializationVisibility.Visible )]
         [Editor(typeof(Ixvotix.Design.SignalLabAdditional.LocalPropertyEditor),typeof(UITypeEditor))]
-        [DefaultValue((Ixvotix.SignalLab.SynchronizeType)(0))]
+        [DefaultValue(Ixvotix.SignalLab.SynchronizeType.None)]
         public Ixvotix.SignalLab.SynchronizeType SynchronizeType
         { 
             get
@@ -63,7 +63,7 @@ namespace Ixvotix.SignalLab
                 else if( Get_Own_Handle() != 0)
                     return (Ixvotix.SignalLab.SynchronizeType)Vcl.Native.Access.VCL_GetIntegerProperty( Get_VCL_Handle(), "SynchronizeType" );
                 else
-                    return 0;
+                    return Ixvotix.SignalLab.SynchronizeType.None;
             }
             set	
             { 

@@ -109,7 +109,7 @@ TSLGenericRealValueGen ._LoadVCLLibrary_();
                             
     // The last argument is false only when not in design mode and an update is in progress; in
     // every other case it is true.
-    OpenVcl ("TSLGenericRealValueGen" , FormInitSection , (!m_FromDesignMode && m_InUpdate!= 0? false : true));
+    OpenVcl ("TSLGenericRealValueGen" , FormInitSection , !(!m_FromDesignMode && m_InUpdate!= 0));
 }
 // The dispatcher and pin are recreated here, so any handler chain or pin set earlier is replaced.
 __m_VCL_OnGenerateDispatch  = new  SLGenericRealValueGen ._RealValueGenEvent_ (this);

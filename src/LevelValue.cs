@@ -12,8 +12,7 @@ public partial class LevelValue : Vcl.VclCollectionItem
 
 	public override bool Get_Has_Storage()
 	{
-		bool RetValue = Object.ReferenceEquals( __VCL_TMP_Storage__, null ) == false;
-		return RetValue;
+		return Object.ReferenceEquals( __VCL_TMP_Storage__, null ) == false;
 	}
 
 	public override void VCL_PopulateStorage( bool InvalidateHandle )
@@ -420,8 +419,7 @@ public class LevelValues : Vcl.VclCollectionProperty<LevelValue>
 
 	public int IndexOf( LevelValue value )
 	{
-		int RetValue = List.IndexOf( value );
-		return RetValue;
+		return List.IndexOf( value );
 	}
 
 	public override void VCL_DestroyIntStorge()
